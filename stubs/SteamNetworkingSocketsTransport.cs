@@ -1,0 +1,9 @@
+// Stand-in for the Steam networking transport (Netcode.Transports): Steam's relay can't be had, so it connects nothing.
+using Unity.Netcode;
+
+namespace Netcode.Transports;
+
+public class SteamNetworkingSocketsTransport : NetworkTransport
+{
+    public ulong ConnectToSteamID;
+}
