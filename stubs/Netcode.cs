@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Unity.Netcode;
 
-// Accept: has a client connected since it was last asked.
+// It connects nothing unless overridden; Accept: has a client connected since it was last asked.
 public class NetworkTransport : MonoBehaviour
 {
     internal virtual bool StartServer() => true;
