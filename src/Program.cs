@@ -20,7 +20,7 @@ var clicks = new Dictionary<string, Action<string>>
         LANAddressField.text = address;
         menu.JoinLAN();
     },
-    ["accept"] = connect => Callback<GameRichPresenceJoinRequested_t>.Raise(new GameRichPresenceJoinRequested_t { m_rgchConnect = connect })
+    ["accept"] = connect => Callback<GameRichPresenceJoinRequested_t>.Raise(new() { m_rgchConnect = connect })
 };
 
 SceneManager.scenes.AddRange([("Splash", () =>

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Unity.Netcode;
 
-// It connects nothing unless overridden; Accept: has a client connected since it was last asked.
+// Accept: has a client connected since it was last asked.
 public class NetworkTransport : MonoBehaviour
 {
     internal virtual bool StartServer() => true;

@@ -1,4 +1,4 @@
-// Stand-in for the Steam networking transport (Netcode.Transports): Steam's relay can't be had, so it connects nothing.
+// Stand-in for the Steam networking transport (Netcode.Transports): it connects nothing.
 using Unity.Netcode;
 
 namespace Netcode.Transports;

@@ -1,4 +1,4 @@
-// Stand-in for Steamworks.NET and the Steam client: signed in when STEAM_PERSONA is set.
+// Stand-in for Steamworks.NET and the Steam client.
 namespace Steamworks;
 
 public static class SteamAPI
@@ -22,15 +22,11 @@ public static class SteamAPI
 
 public static class SteamFriends
 {
-    private static readonly Dictionary<string, string> richPresence = new();
-
     public static string GetPersonaName() => Environment.GetEnvironmentVariable("STEAM_PERSONA");
 
-    public static bool SetRichPresence(string key, string value)
-    {
-        richPresence[key] = value;
-        return true;
-    }
+    public static string GetFriendPersonaName(CSteamID friend) => Environment.GetEnvironmentVariable("STEAM_PERSONA_" + friend.m_SteamID);
+
+    public static bool SetRichPresence(string key, string value) => true;
 
     public static void ActivateGameOverlay(string dialog) => Console.WriteLine("Steam overlay: " + dialog);
 }
@@ -39,6 +35,8 @@ public static class SteamUser
 {
     public static ulong GetSteamID() => ulong.Parse(Environment.GetEnvironmentVariable("STEAM_ID"));
 }
+
+public record struct CSteamID(ulong m_SteamID);
 
 public struct GameRichPresenceJoinRequested_t
 {

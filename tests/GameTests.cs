@@ -1,10 +1,10 @@
 using System.Diagnostics;
 using Xunit;
 
-// Each test runs the built game as a player does: lines typed in, printed lines read back.
+// Each test runs the built game: lines typed in, printed lines read back.
 public class GameTests
 {
-    private const string SteamId = "76561198000000042";
+    private const string SteamId = "42";
     private static readonly string[] NoSteamMenu = ["Steamworks.NET initialization failed!", "Welcome Player", "Steam <color=#e67864>NOT</color> Connected"];
 
     private static Process Start(string persona, params string[] typed)
@@ -17,7 +17,6 @@ public class GameTests
         return game;
     }
 
-    // Up to the expected line, or 300 lines without it.
     private static List<string> ReadUntil(Process game, string expected)
     {
         var read = new List<string>();

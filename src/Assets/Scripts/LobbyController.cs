@@ -32,7 +32,7 @@ public class LobbyController : MonoBehaviour
     {
         if (isSteamLobby)
         {
-            lobbyTitleText.text = Steamworks.SteamFriends.GetPersonaName() + "'s Lobby";
+            lobbyTitleText.text = (NetworkManager.Singleton.IsHost ? Steamworks.SteamFriends.GetPersonaName() : Steamworks.SteamFriends.GetFriendPersonaName(new Steamworks.CSteamID(NetworkManager.Singleton.GetComponent<SteamNetworkingSocketsTransport>().ConnectToSteamID))) + "'s Lobby";
             return;
         }
         lobbyTitleText.text = NetworkManager.Singleton.GetComponent<UnityTransport>().ConnectionData.Address;
