@@ -1,4 +1,5 @@
 using Netcode.Transports;
+using Steamworks;
 using TMPro;
 using Unity.Netcode;
 using Unity.Netcode.Transports.UTP;
@@ -32,7 +33,7 @@ public class LobbyController : MonoBehaviour
     {
         if (isSteamLobby)
         {
-            lobbyTitleText.text = (NetworkManager.Singleton.IsHost ? Steamworks.SteamFriends.GetPersonaName() : Steamworks.SteamFriends.GetFriendPersonaName(new Steamworks.CSteamID(NetworkManager.Singleton.GetComponent<SteamNetworkingSocketsTransport>().ConnectToSteamID))) + "'s Lobby";
+            lobbyTitleText.text = (NetworkManager.Singleton.IsHost ? SteamFriends.GetPersonaName() : SteamFriends.GetFriendPersonaName(new CSteamID(NetworkManager.Singleton.GetComponent<SteamNetworkingSocketsTransport>().ConnectToSteamID))) + "'s Lobby";
             return;
         }
         lobbyTitleText.text = NetworkManager.Singleton.GetComponent<UnityTransport>().ConnectionData.Address;

@@ -40,10 +40,10 @@ public class MainMenuController : MonoBehaviour
 
     void SteamInitialized()
     {
-        welcomeText.text = "Welcome " + Steamworks.SteamFriends.GetPersonaName();
+        welcomeText.text = "Welcome " + SteamFriends.GetPersonaName();
         connectionText.text = "Steam Connected";
 
-        _joinRequestCallback = Steamworks.Callback<GameRichPresenceJoinRequested_t>.Create(OnGameRichPresenceJoinRequested);
+        _joinRequestCallback = Callback<GameRichPresenceJoinRequested_t>.Create(OnGameRichPresenceJoinRequested);
     }
 
     void SteamNotInitialized()
