@@ -97,10 +97,10 @@ public class MainMenuController : MonoBehaviour
 
     public void HostLAN()
     {
-        var tranport = NetworkManager.Singleton.GetComponent<UnityTransport>();
+        var transport = NetworkManager.Singleton.GetComponent<UnityTransport>();
         string ip = IPAddressUtility.GetLocalIPAddress();
-        tranport.SetConnectionData(ip, 12345, "0.0.0.0");
-        NetworkManager.Singleton.NetworkConfig.NetworkTransport = tranport;
+        transport.SetConnectionData(ip, 12345, "0.0.0.0");
+        NetworkManager.Singleton.NetworkConfig.NetworkTransport = transport;
         NetworkManager.Singleton.StartHost();
         SceneManager.LoadScene("Lobby");
     }
