@@ -21,7 +21,7 @@ public class SceneController : MonoBehaviour
 
     private void Start()
     {
-        StartCoroutine(WaitTwoSeconds());
+        StartCoroutine(WaitOneSecond());
     }
 
     public void NextScene()
@@ -45,7 +45,7 @@ public class SceneController : MonoBehaviour
         SceneManager.LoadScene(name);
     }
 
-    private IEnumerator WaitTwoSeconds()
+    private IEnumerator WaitOneSecond()
     {
         yield return new WaitForSeconds(1);
         NextScene();
